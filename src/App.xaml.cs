@@ -1,0 +1,7 @@
+using System.Windows;
+namespace EzWatcherClient
+{
+    public partial class App : Application
+    {
+    }
+}
