@@ -74,7 +74,7 @@ namespace EzWatcherClient
                     string sKeys;
                     // Same rule as GetSectionNames: no keys still gives a one-element array
                     // holding "".
-                    sKeys = Encoding.ASCII.GetString(pReturnedString, 0, nReturnValue - (nReturnValue > 0 ? 1 : 0));
+                    sKeys = Encoding.Default.GetString(pReturnedString, 0, nReturnValue - (nReturnValue > 0 ? 1 : 0));
                     return sKeys.Split('\0');
                 }
                 MAX_BUFFER *= 2;

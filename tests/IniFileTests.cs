@@ -26,9 +26,11 @@ namespace EzWatcherClient.Tests
             ini.SetValue("Day", "PowerLimit", "70");
             ini.SetValue("Night", "Miner", "gminer");
             ini.SetValue("Day", "PowerLimit", "65");
+            ini.SetValue("Night", "채굴기", "lolminer");
 
             Assert.Equal(new[] { "Day", "Night" }, ini.GetSectionNames());
             Assert.Equal(new[] { "Miner", "PowerLimit" }, ini.GetEntryNames("Day"));
+            Assert.Equal(new[] { "Miner", "채굴기" }, ini.GetEntryNames("Night"));
             Assert.Equal("65", ini.GetEntryValue("Day", "PowerLimit"));
             Assert.Equal("gminer", ini.GetEntryValue("Night", "Miner"));
             Assert.Equal("", ini.GetEntryValue("Night", "PowerLimit"));
