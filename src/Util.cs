@@ -33,10 +33,8 @@ namespace EzWatcherClient
         // *** Get IP 관련 코드
         public static string GetIP()
         {
-            string strRet = string.Empty;
             // Only Ethernet adapters count, so a machine on wireless alone gets "".
-            strRet = GetLocalIPv4(NetworkInterfaceType.Ethernet);
-            return strRet;
+            return GetLocalIPv4(NetworkInterfaceType.Ethernet);
         }
 
         public static string GetLocalIPv4(NetworkInterfaceType _type)
