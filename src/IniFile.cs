@@ -40,7 +40,7 @@ namespace EzWatcherClient
                 pReturnedString = new byte[MAX_BUFFER];
                 int nReturnValue =
                 GetPrivateProfileString(
-                        (0),
+                        0,
                         "",
                         "",
                         pReturnedString,
@@ -51,11 +51,9 @@ namespace EzWatcherClient
                 // fits: 500, 1000, 2000.
                 if (nReturnValue < MAX_BUFFER - 2)
                 {
-                    string sKeys;
                     // Dropping the last null stops Split from adding a trailing empty entry. An
                     // empty file still returns one empty string.
-                    sKeys = Encoding.Default.GetString(pReturnedString, 0, nReturnValue - (nReturnValue > 0 ? 1 : 0));
-                    return sKeys.Split('\0');
+                    return Encoding.Default.GetString(pReturnedString, 0, nReturnValue - (nReturnValue > 0 ? 1 : 0)).Split('\0');
                 }
                 MAX_BUFFER *= 2;
             }
@@ -68,14 +66,12 @@ namespace EzWatcherClient
             while (true)
             {
                 pReturnedString = new byte[MAX_BUFFER];
-                int nReturnValue = GetPrivateProfileString((section), 0, "", pReturnedString, MAX_BUFFER, path);
+                int nReturnValue = GetPrivateProfileString(section, 0, "", pReturnedString, MAX_BUFFER, path);
                 if (nReturnValue < MAX_BUFFER - 2)
                 {
-                    string sKeys;
                     // Same rule as GetSectionNames: no keys still gives a one-element array
                     // holding "".
-                    sKeys = Encoding.Default.GetString(pReturnedString, 0, nReturnValue - (nReturnValue > 0 ? 1 : 0));
-                    return sKeys.Split('\0');
+                    return Encoding.Default.GetString(pReturnedString, 0, nReturnValue - (nReturnValue > 0 ? 1 : 0)).Split('\0');
                 }
                 MAX_BUFFER *= 2;
             }
