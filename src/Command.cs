@@ -1,7 +1,7 @@
 namespace EzWatcherClient
 {
 
-    class RetrunObject
+    class ReturnObject
     {
         public string Command { get; set; }
         public string Result { get; set; }

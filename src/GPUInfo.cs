@@ -16,9 +16,9 @@ namespace EzWatcherClient
     }
 
     /// <summary>
-    /// Adds rig totals and per-card status to the fields inherited from RetrunObject.
+    /// Adds rig totals and per-card status to the fields inherited from ReturnObject.
     /// </summary>
-    class RigInfo : RetrunObject
+    class RigInfo : ReturnObject
     {
         public int GpuCount { get; set; }
         public double UpTime { get; set; }
